@@ -300,13 +300,20 @@ namespace crazyKitchen
                         // High-score check
                         ReadHighScores();
                         // Sorted ascending by score then reversed, so the list runs from highest
-                        // to lowest before the new score is placed.
+                        // to lowest before the new score is placed; reversing first as well keeps
+                        // entries with equal scores in file order, so a placeholder is dropped
+                        // before a name.
+                        highscores.Reverse();
                         highscores = highscores.OrderBy(item => item.Item2).ToList();
                         highscores.Reverse();
 
+                        // Placeholder rows fill a short table first, so the first score on an
+                        // empty file also has a place to land.
+                        while (highscores.Count < 10)
+                            highscores.Add(new Tuple<string, int>("NEW", 0));
+
                         // The new score goes in above the first entry it ties or beats and the
-                        // last entry is dropped, keeping the count fixed; on an empty file the
-                        // loop never runs and no name is asked for.
+                        // last entry is dropped, keeping the count fixed.
                         for(int i = 0; i < highscores.Count; i++)
                         {
                             if (taskMaster.TasksCompleted >= highscores[i].Item2)
@@ -402,7 +409,8 @@ namespace crazyKitchen
                     if (player1.PadState.IsButtonDown(Buttons.A) && player1.PrevPadState.IsButtonUp(Buttons.A) || (enterPressed()))
                     {
                         gameState = GameState.playing;
-                        // The gameplay music begins only when leaving the last tutorial screen.
+                        // The gameplay music begins when leaving the last tutorial screen, and
+                        // again when ResetGame starts a new game.
                         musicHandler.BeginGameMusic();
                     }
                     break;
@@ -543,7 +551,7 @@ namespace crazyKitchen
                     {
                         string temp = String.Format("{0}. {1} - {2} tasks", (i + 1), highscores[i].Item1, highscores[i].Item2);
                         // Each score line is 46 pixels below the one before, starting at y = 175.
-                        SpriteBatch.DrawString(gameOverFont, String.Format(temp), new Vector2(350 - gameOverFont.MeasureString(temp).X/2, 175 + i * 46), Color.White);
+                        SpriteBatch.DrawString(gameOverFont, temp, new Vector2(350 - gameOverFont.MeasureString(temp).X/2, 175 + i * 46), Color.White);
                     }
                     break;
 
@@ -679,10 +687,11 @@ namespace crazyKitchen
                 while (!sr.EndOfStream)
                 {
                     string currentLine = sr.ReadLine();
-                    // Each line must be "name,score"; a line with no comma, or a score that is not
-                    // an integer, throws.
-                    string[] parts = currentLine.Split(',');
-                    highscores.Add(new Tuple<string, int>(parts[0], int.Parse(parts[1])));
+                    // Each line must be "name,score"; the score follows the last comma, so a name
+                    // may hold commas. A line with no comma, or a score that is not an integer,
+                    // throws.
+                    int comma = currentLine.LastIndexOf(',');
+                    highscores.Add(new Tuple<string, int>(currentLine.Substring(0, comma), int.Parse(currentLine.Substring(comma + 1))));
                 }
             }
         }
@@ -722,7 +731,7 @@ namespace crazyKitchen
             taskMaster = new TaskMaster(players, true);
             taskMaster.LoadContent(Content);
             musicHandler = new MusicHandler(Content);
-            musicHandler.BeginTitleMusic();
+            musicHandler.BeginGameMusic();
         }
 
         // Input box to take in player's name.

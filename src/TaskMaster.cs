@@ -50,7 +50,8 @@ namespace crazyKitchen
             foreach (Player p in players)
                 playerInfo.Add(p, 0);
 
-
+            // ItemZones is static, so a second TaskMaster would otherwise append a second copy.
+            ItemZones.Clear();
             ItemZones.Add(new ItemZone(new Rectangle(0, 0, 0, 0), 0));
             ItemZones.Add(new ItemZone(new Rectangle(1089, 33, 95, 87), 1));
             ItemZones.Add(new ItemZone(new Rectangle(452, 33, 110, 90), 2));
@@ -174,7 +175,7 @@ namespace crazyKitchen
                 }
             }
 
-            for(int i = 0; i < currentTickLocations.Count; i++)
+            for(int i = currentTickLocations.Count - 1; i >= 0; i--)
             {
                 currentTickLocations[i] = new Vector3(currentTickLocations[i].X, currentTickLocations[i].Y, currentTickLocations[i].Z - 1);
 
@@ -182,7 +183,7 @@ namespace crazyKitchen
                     currentTickLocations.RemoveAt(i);
             }
 
-            for(int i = 0; i < currentCrossLocations.Count; i++)
+            for(int i = currentCrossLocations.Count - 1; i >= 0; i--)
             {
                 currentCrossLocations[i] = new Vector3(currentCrossLocations[i].X, currentCrossLocations[i].Y, currentCrossLocations[i].Z - 1);
 

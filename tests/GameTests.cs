@@ -224,16 +224,27 @@ namespace crazyKitchen.Tests
         public void LosingTheLastLifeAsksForANameAndWritesItAtTheTop()
         {
             game.NewGame();
-            File.WriteAllLines("scores.adm", Enumerable.Repeat("name,0", 10));
-            Console.SetIn(new StringReader("Tester\n"));
+            File.WriteAllText("scores.adm", "");
+            Console.SetIn(new StringReader("Smith, {J}\n"));
             Game1.livesRemaining = 0;
-            game.Frames(1);
+            game.Frames(2);
             Assert.Equal("gameOver", game.State);
             Assert.Equal("gameOverMusic", GameFixture.Song);
             string[] lines = File.ReadAllLines("scores.adm");
             Assert.Equal(10, lines.Length);
-            Assert.Equal("Tester,0", lines[0]);
-            Assert.Equal("name,0", lines[9]);
+            Assert.Equal("Smith, {J},0", lines[0]);
+            Assert.Equal("NEW,0", lines[9]);
+
+            // The next game over reads the name back whole and keeps it below a better score.
+            game.Press(Keys.Enter);
+            game.Press(Keys.Escape);
+            Console.SetIn(new StringReader("Second\n"));
+            game.TaskMaster.TasksCompleted = 1;
+            Game1.livesRemaining = 0;
+            game.Frames(1);
+            lines = File.ReadAllLines("scores.adm");
+            Assert.Equal("Second,1", lines[0]);
+            Assert.Equal("Smith, {J},0", lines[1]);
         }
 
         [Fact]
@@ -249,7 +260,7 @@ namespace crazyKitchen.Tests
         }
 
         [Fact]
-        public void EnterOnGameOverGivesAFreshPausedGameWithTitleMusic()
+        public void EnterOnGameOverGivesAFreshPausedGameWithGameMusic()
         {
             game.NewGame();
             Player oldBlue = Blue;
@@ -262,7 +273,7 @@ namespace crazyKitchen.Tests
             Assert.Equal(0, Game1.TotalElapsedTime);
             Assert.NotSame(oldBlue, Blue);
             Assert.Equal(4, game.TaskMaster.CurrentTasks.Count);
-            Assert.Equal("titleMusic", GameFixture.Song);
+            Assert.Equal("gameMusic1", GameFixture.Song);
         }
     }
 }
