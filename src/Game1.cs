@@ -549,9 +549,9 @@ namespace crazyKitchen
 
                     for (int i = 0; i < highscores.Count; i++)
                     {
-                        string temp = String.Format("{0}. {1} - {2} tasks", (i + 1), highscores[i].Item1, highscores[i].Item2);
+                        string scoreLine = String.Format("{0}. {1} - {2} tasks", (i + 1), highscores[i].Item1, highscores[i].Item2);
                         // Each score line is 46 pixels below the one before, starting at y = 175.
-                        SpriteBatch.DrawString(gameOverFont, temp, new Vector2(350 - gameOverFont.MeasureString(temp).X/2, 175 + i * 46), Color.White);
+                        SpriteBatch.DrawString(gameOverFont, scoreLine, new Vector2(350 - gameOverFont.MeasureString(scoreLine).X/2, 175 + i * 46), Color.White);
                     }
                     break;
 
@@ -632,12 +632,12 @@ namespace crazyKitchen
         // Helper method to convert player lists to color strings.
         public static String PlayerListToColors(List<Player> players)
         {
-            string[] tempArr = new string[players.Count];
+            string[] colorNames = new string[players.Count];
 
             for (int i = 0; i < players.Count; i++)
-                tempArr[i] = players[i].ColorToString();
+                colorNames[i] = players[i].ColorToString();
             
-            return string.Join(" and ", tempArr);
+            return string.Join(" and ", colorNames);
         }
 
         //  Check if the Enter Key has a Down/Up state.

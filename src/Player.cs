@@ -708,17 +708,17 @@ namespace crazyKitchen
             x = (float)((position.X + nextPosition.X) - 96);
             y = (float)((position.Y + nextPosition.Y) - 30);
             int length = 32 * 32;
-            Color[] stuff = new Color[length];
+            Color[] pixels = new Color[length];
             // Keeps the sampled rectangle inside the map texture, since GetData rejects a region
             // past its edges. Off the map the buffer keeps its default transparent black, which is
             // not Gray, so any spot outside the map counts as a collision.
             if ((x < Game1.CollisionMap.Width - TILESIZE) && (x >= 0) && (y >= 0) && (y < Game1.CollisionMap.Height - TILESIZE))
             {
-                Game1.CollisionMap.GetData<Color>(0, new Rectangle((int)x, (int)y, TILESIZE, TILESIZE), stuff, 0, length);
+                Game1.CollisionMap.GetData<Color>(0, new Rectangle((int)x, (int)y, TILESIZE, TILESIZE), pixels, 0, length);
             }
 
             bool collide = false;
-            foreach (Color color in stuff)
+            foreach (Color color in pixels)
             {
                 // A single non-Gray pixel among the 1024 is enough to block the move.
                 if (color != Color.Gray)
