@@ -66,7 +66,7 @@ namespace crazyKitchen
 
         // Current lives remaining, max lives, and time elapsed for scoring.
         static int maxLives = 10;
-        public static int livesRemaining = 10;
+        public static int livesRemaining = maxLives;
         public static int TotalElapsedTime = 0;
 
         // The current elapsed time when a random event will be created next.
@@ -244,9 +244,6 @@ namespace crazyKitchen
                     foreach (Player player in players)
                     {
                         player.Update(gameTime);
-
-                        PlayerIndex playerIndex = player.PlayerIndex;
-                        GamePadState padState = GamePad.GetState(playerIndex);
 
                         // Both pad states come from player.Update, so Start pauses only on the
                         // press, not while held.
@@ -579,7 +576,7 @@ namespace crazyKitchen
             {
                 // Color.White * 0.5f draws the pause image at half opacity so the scene shows
                 // through.
-                SpriteBatch.Draw(pauseTexture, new Rectangle(0, 0, 1280, 800), Color.White*0.5f);
+                SpriteBatch.Draw(pauseTexture, new Rectangle(0, 0, windowWidth, windowHeight), Color.White*0.5f);
                 SpriteBatch.DrawString(pauseFont, "GAME IS PAUSED",
                     new Vector2(640 - pauseFont.MeasureString("GAME IS PAUSED").X / 2, 250),
                     Color.Black);

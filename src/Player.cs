@@ -177,7 +177,7 @@ namespace crazyKitchen
             padState = GamePad.GetState(playerIndex);
 
             // Normalizing means any tilt gives full speed; only the direction survives.
-            Vector2 input = new Vector2(padState.ThumbSticks.Left.X, padState.ThumbSticks.Left.Y);
+            Vector2 input = padState.ThumbSticks.Left;
 
             if (input.Length() > 0)
             {
@@ -705,9 +705,9 @@ namespace crazyKitchen
         private bool CollisionOccurred(Vector2 nextPosition)
         {
             float x, y;
-            x = (float)((position.X + nextPosition.X) - 96);
-            y = (float)((position.Y + nextPosition.Y) - 30);
-            int length = 32 * 32;
+            x = (position.X + nextPosition.X) - 96;
+            y = (position.Y + nextPosition.Y) - 30;
+            int length = TILESIZE * TILESIZE;
             Color[] pixels = new Color[length];
             // Keeps the sampled rectangle inside the map texture, since GetData rejects a region
             // past its edges. Off the map the buffer keeps its default transparent black, which is

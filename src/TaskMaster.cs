@@ -169,7 +169,7 @@ namespace crazyKitchen
                     currentCrossLocations.Add(new Vector3(possibleTickLocations[i].X, possibleTickLocations[i].Y, 60));
 
                     foreach (Player p in CurrentTasks[i].PlayersNeeded)
-                        currentCrossLocations.Add(new Vector3((int)p.InteractionCollisionBox.X, (int)p.InteractionCollisionBox.Y - 40, 60));
+                        currentCrossLocations.Add(new Vector3(p.InteractionCollisionBox.X, p.InteractionCollisionBox.Y - 40, 60));
 
                     CurrentTasks[i] = GenerateNewTask();
                 }
